@@ -296,7 +296,7 @@ namespace FenteDor
                                         ResultTextBox.Text += $"\r\n   > Регистрационный номер ККТ: {ASCII.GetString(data.Skip(27).ToArray())}";
                                         break;
                                     }
-                                case 17:
+                                case 11:
                                     {
                                         ResultTextBox.Text += $"\r\n   > ИНН: {ASCII.GetString(data.Skip(15).Take(12).ToArray())}";
                                         ResultTextBox.Text += $"\r\n   > Регистрационный номер ККТ: {ASCII.GetString(data.Skip(27).Take(20).ToArray())}";
@@ -1096,9 +1096,9 @@ namespace FenteDor
 
             foreach (var grp in GroupList.All())
             {
-                // Groups for UserType.USER are shown to everyone. Any other group is shown only to
+                // Groups for UserType.ALL are shown to everyone. Any other group is shown only to
                 // its own user type.
-                if (currentUser == grp.User || grp.User == UserType.USER)
+                if (currentUser == grp.User || grp.User == UserType.ALL)
                 {
                     var tv_grp = new TreeNode($"{grp.Name}");
                     tv_grp.ImageIndex = 1;

@@ -1,0 +1,12 @@
+namespace FenteDor.User
+{
+    /// <summary>
+    /// Роль оператора. ALL - группа доступна всем ролям.
+    /// </summary>
+    public enum UserType
+    {
+        USER,
+        INSPECTOR,
+        ALL
+    }
+}
