@@ -1,0 +1,37 @@
+/* LD_PRELOAD shim so Mono's SerialPort can open a pty: modem-line ioctls
+   (TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC) that fail with ENOTTY succeed instead. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <errno.h>
+#include <stdarg.h>
+#include <sys/ioctl.h>
+
+int ioctl(int fd, unsigned long request, ...)
+{
+    static int (*real_ioctl)(int, unsigned long, ...);
+    va_list ap;
+    void *arg;
+    int rc;
+
+    va_start(ap, request);
+    arg = va_arg(ap, void *);
+    va_end(ap);
+
+    if (!real_ioctl)
+        real_ioctl = (int (*)(int, unsigned long, ...))dlsym(RTLD_NEXT, "ioctl");
+    if (!real_ioctl) {
+        errno = ENOSYS;
+        return -1;
+    }
+
+    rc = real_ioctl(fd, request, arg);
+    if (rc == -1 && errno == ENOTTY &&
+        (request == TIOCMGET || request == TIOCMSET ||
+         request == TIOCMBIS || request == TIOCMBIC)) {
+        if (request == TIOCMGET && arg)
+            *(int *)arg = 0;
+        errno = 0;
+        return 0;
+    }
+    return rc;
+}
