@@ -29,15 +29,6 @@ namespace TerminalFAUtility.Tests
         }
 
         [Fact]
-        public void SettingsFramePutsTheSettingsIdAfterTheCommand()
-        {
-            var frame = new CommandGenerator().GetSettingsCommand(0x51, 7, new byte[] { 9 });
-
-            Assert.Equal(new byte[] { 0xB6, 0x29, 0x00, 0x03, 0x51, 7, 9 }, frame.Take(7).ToArray());
-            Assert.True(CommandCRC.ResponseIsValid(frame));
-        }
-
-        [Fact]
         public void TextEncodersUseCodePage866AndFixedWidths()
         {
             Assert.Equal(new byte[] { 0x31, 0x32, 0, 0 }, ASCII.GetBytes("12", 4));

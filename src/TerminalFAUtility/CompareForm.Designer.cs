@@ -37,7 +37,7 @@ namespace TerminalFAUtility
             // 
             // btnLoadDevice
             // 
-            this.btnLoadDevice.Location = new System.Drawing.Point(420, 12);
+            this.btnLoadDevice.Location = new System.Drawing.Point(480, 12);
             this.btnLoadDevice.Name = "btnLoadDevice";
             this.btnLoadDevice.Size = new System.Drawing.Size(180, 28);
             this.btnLoadDevice.TabIndex = 1;
@@ -48,28 +48,28 @@ namespace TerminalFAUtility
             // 
             this.lblEtalon.Location = new System.Drawing.Point(12, 45);
             this.lblEtalon.Name = "lblEtalon";
-            this.lblEtalon.Size = new System.Drawing.Size(400, 50);
+            this.lblEtalon.Size = new System.Drawing.Size(460, 50);
             // 
             // lblDevice
             // 
-            this.lblDevice.Location = new System.Drawing.Point(420, 45);
+            this.lblDevice.Location = new System.Drawing.Point(480, 45);
             this.lblDevice.Name = "lblDevice";
-            this.lblDevice.Size = new System.Drawing.Size(400, 50);
+            this.lblDevice.Size = new System.Drawing.Size(460, 50);
             // 
             // lstEtalon
             // 
             this.lstEtalon.Font = new System.Drawing.Font("Consolas", 9F);
             this.lstEtalon.Location = new System.Drawing.Point(12, 100);
             this.lstEtalon.Name = "lstEtalon";
-            this.lstEtalon.Size = new System.Drawing.Size(400, 300);
+            this.lstEtalon.Size = new System.Drawing.Size(460, 300);
             this.lstEtalon.TabIndex = 2;
             // 
             // lstDevice
             // 
             this.lstDevice.Font = new System.Drawing.Font("Consolas", 9F);
-            this.lstDevice.Location = new System.Drawing.Point(420, 100);
+            this.lstDevice.Location = new System.Drawing.Point(480, 100);
             this.lstDevice.Name = "lstDevice";
-            this.lstDevice.Size = new System.Drawing.Size(400, 300);
+            this.lstDevice.Size = new System.Drawing.Size(460, 300);
             this.lstDevice.TabIndex = 3;
             // 
             // lblResult
@@ -80,7 +80,7 @@ namespace TerminalFAUtility
             // 
             // btnPrev
             // 
-            this.btnPrev.Location = new System.Drawing.Point(740, 408);
+            this.btnPrev.Location = new System.Drawing.Point(860, 408);
             this.btnPrev.Name = "btnPrev";
             this.btnPrev.Size = new System.Drawing.Size(36, 32);
             this.btnPrev.TabIndex = 4;
@@ -88,7 +88,7 @@ namespace TerminalFAUtility
             // 
             // btnNext
             // 
-            this.btnNext.Location = new System.Drawing.Point(784, 408);
+            this.btnNext.Location = new System.Drawing.Point(904, 408);
             this.btnNext.Name = "btnNext";
             this.btnNext.Size = new System.Drawing.Size(36, 32);
             this.btnNext.TabIndex = 5;
@@ -96,7 +96,7 @@ namespace TerminalFAUtility
             // 
             // CompareForm
             // 
-            this.ClientSize = new System.Drawing.Size(834, 450);
+            this.ClientSize = new System.Drawing.Size(954, 450);
             this.Controls.Add(this.btnLoadEtalon);
             this.Controls.Add(this.btnLoadDevice);
             this.Controls.Add(this.lblEtalon);
