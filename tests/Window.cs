@@ -32,8 +32,7 @@ namespace TerminalFAUtility.Tests
 
         public string Protocol => Ui.Get<RichTextBox>(Form, "ProtocolTextBox").Text;
 
-        static List<ControlItem> Items => (List<ControlItem>)typeof(MainForm)
-            .GetField("paramsControl", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        List<ControlItem> Items => Ui.Get<List<ControlItem>>(Form, "paramsControl");
 
         /// <summary>The input controls of the panel, labels left out, in their order.</summary>
         public List<Control> Inputs => Items.Where(c => c.Control != null && !(c.Control is Label)).Select(c => c.Control).ToList();

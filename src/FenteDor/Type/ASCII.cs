@@ -21,7 +21,7 @@ namespace FenteDor.Type
         /// </summary>
         public static byte[] GetBytes(string inString, int width)
         {
-            var bytes = Encoding.GetEncoding(866).GetBytes(inString ?? string.Empty);
+            var bytes = ENC866.GetBytes(inString);
             return bytes.Concat(new byte[width]).Take(width).ToArray();
         }
     }
