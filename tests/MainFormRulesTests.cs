@@ -50,6 +50,12 @@ namespace TerminalFAUtility.Tests
                 Assert.Equal(1174, Length(data, stlv));
                 Assert.Equal(3 + 4 + 1 + 3 * 4, Length(data, stlv + 2));
                 Assert.Equal(1055, Length(data, stlv + 4 + 20));
+
+                // Sent again with a longer cashier name, the group's length moves with it.
+                w.Tlv<TextBox>(1021).Text = "Старший кассир";
+                data = (byte[])Ui.Call(w.Form, "GetCommandData");
+                Assert.Equal(1174, Length(data, stlv + 8));
+                Assert.Equal(3 + 4 + 1 + 3 * 4, Length(data, stlv + 8 + 2));
             }
         }
 

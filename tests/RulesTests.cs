@@ -42,6 +42,7 @@ namespace TerminalFAUtility.Tests
         public void NumberAndTimeEncodersAreLittleEndian()
         {
             Assert.Equal(new byte[] { 8, 7, 6, 5, 4, 3, 2, 1 }, UINT64.GetBytesLE(0x0102030405060708));
+            Assert.Equal(UINT64.GetBytesLE(53), MONEY.GetBytes(0.53f));
 
             var bytes = UNIXTIME.GetBytes(new DateTime(2024, 3, 5));
             Assert.Equal(UINT32.GetBytes(1709596800), bytes);

@@ -529,6 +529,9 @@ namespace FenteDor
             // 16 bytes per line. Each line is prefixed with ">" for sent bytes and "<" for
             // received ones.
             int b_in_line = 16;
+            // Two fonts serve the whole frame instead of a new one per byte.
+            Font underlineFont = new Font(ProtocolTextBox.Font, FontStyle.Underline);
+            Font regularFont = new Font(ProtocolTextBox.Font, FontStyle.Regular);
 
             for (int i = 0; i < data.Length; i++)
             {
@@ -555,11 +558,11 @@ namespace FenteDor
                 {
                     // The font is set before each byte is appended so that it applies to that
                     // byte's text.
-                    ProtocolTextBox.SelectionFont = new Font(ProtocolTextBox.Font, FontStyle.Underline);
+                    ProtocolTextBox.SelectionFont = underlineFont;
                 }
                 else
                 {
-                    ProtocolTextBox.SelectionFont = new Font(ProtocolTextBox.Font, FontStyle.Regular);
+                    ProtocolTextBox.SelectionFont = regularFont;
                 }
 
                 ProtocolTextBox.AppendText($"{data[i].ToString("X2")} ");
@@ -1518,7 +1521,7 @@ namespace FenteDor
                 var email = ((TextBox)regEmailControl.Control).Text;
 
                 //проверяем эл.адрес отправителя чека (с пустым не фильтруем)
-                if (string.IsNullOrEmpty(email) || Regex.IsMatch(email, @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$"))
+                if (string.IsNullOrEmpty(email) || Regex.IsMatch(email, @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$"))
                 {
                     return true;
                 }
@@ -1549,7 +1552,7 @@ namespace FenteDor
                 var email = ((TextBox)totalElectronAdress.Control).Text;
 
                 if (string.IsNullOrEmpty(email) || Regex.IsMatch(email, @"^((\+7|7|8)+([0-9]){10})$") ||
-                    Regex.IsMatch(email, @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$"))
+                    Regex.IsMatch(email, @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$"))
                 {
                     return true;
                 }
@@ -1569,6 +1572,9 @@ namespace FenteDor
         private byte[] GetCommandData()
         {
             List<byte> result = new List<byte>();
+            // Length positions are worked out anew on each call: a text field before an STLV
+            // may have changed its length since the last one.
+            stlvList.ForEach(x => x.FirstLentByte = null);
 
             foreach (var control in paramsControl)
             {

@@ -180,7 +180,7 @@ namespace FenteDor.AutonomReport
 
                     byte[] cmdNextBlock = new CommandGenerator().GetCommand(0xD5, nextBlockData);
 
-                    if (SendCommand(cmdNextBlock, out responseData, out ec))
+                    if (SendCommand(cmdNextBlock, out responseData, out ec) && ec == 0)
                     {
                         this.currentOismDocument.Append(responseData);
                     }

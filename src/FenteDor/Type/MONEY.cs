@@ -20,13 +20,12 @@ namespace FenteDor.Type
             UInt64 u0 = (UInt64)dec100;
             double dbl0 = Math.Truncate(Convert.ToDouble(inFloat));
             double dbl1 = inFloat - dbl0;
-            // Only this truncated value is encoded, so digits beyond hundredths are dropped toward
-            // zero, not rounded.
             double dbl2 = Math.Truncate(Convert.ToDouble(inFloat * 100));
             Int64 i64 = (Int64)dbl2;
             UInt64 u1 = (UInt64)i64;
             double dbl3 = Math.Round(Convert.ToDouble(inFloat*100));
-            return UINT64.GetBytesLE(u1);
+            // The amount rounded to hundredths is encoded: 0.53f * 100 is just below 53 as a float.
+            return UINT64.GetBytesLE(u0);
         }
 
         public static byte[] GetBytes5(decimal inFloat)

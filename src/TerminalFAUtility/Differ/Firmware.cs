@@ -18,6 +18,7 @@ namespace TerminalFAUtility.Differ
             this.Size = data.Length;
             System.Security.Cryptography.MD5CryptoServiceProvider md5Hash = new System.Security.Cryptography.MD5CryptoServiceProvider();
             byte[] hash = md5Hash.ComputeHash(data);
+            md5Hash.Dispose();
             this.HashMD5 = hash.Aggregate(new StringBuilder(), (current, item) => current.Append(item.ToString("X2"))).ToString();
             // CRC32 is started from seed 0xffffffff and printed as 8 hex digits.
             this.HashCRC32 = CRC32.Crc32.Compute(0xffffffff, data).ToString("X8");
