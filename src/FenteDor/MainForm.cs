@@ -585,9 +585,9 @@ namespace FenteDor
         {
             var comNames = SerialPort.GetPortNames();
 
-            var frm1 = new ConnectionSettingsForm(comNames, baudRates);
+            var settingsForm = new ConnectionSettingsForm(comNames, baudRates);
 
-            DialogResult dr = frm1.ShowDialog(this);
+            DialogResult dr = settingsForm.ShowDialog(this);
 
             if (dr == DialogResult.OK)
             {
@@ -923,22 +923,22 @@ namespace FenteDor
         {
             AddLabelControl(caption, ref Location);
 
-            var cmbx = new CheckedListBox();
+            var checkedList = new CheckedListBox();
 
             // Binding to the dictionary makes each item a KeyValuePair<int, string>, which the
             // casts elsewhere rely on. The height allows 20 pixels per item.
-            cmbx.DataSource = new BindingSource(dict, null);
-            cmbx.Height = 20 * dict.Count;
-            cmbx.DisplayMember = "Value";
-            cmbx.ValueMember = "Key";
+            checkedList.DataSource = new BindingSource(dict, null);
+            checkedList.Height = 20 * dict.Count;
+            checkedList.DisplayMember = "Value";
+            checkedList.ValueMember = "Key";
 
-            cmbx.Location = Location;
-            cmbx.Width = controlsWidth;
+            checkedList.Location = Location;
+            checkedList.Width = controlsWidth;
 
-            Location.Y += cmbx.Height;
+            Location.Y += checkedList.Height;
 
-            ParamPanel.Controls.Add(cmbx);
-            paramsControl.Add(new ControlItem(Param.Param.BYTEARRAY, cmbx, tlvCode, parentID));
+            ParamPanel.Controls.Add(checkedList);
+            paramsControl.Add(new ControlItem(Param.Param.BYTEARRAY, checkedList, tlvCode, parentID));
         }
 
         private void AddSTLVControl(ParamItem param, int? parentID)
@@ -950,11 +950,11 @@ namespace FenteDor
         private void DHCP_SelectedIndexChanged(object sender, EventArgs e)
         {
             var cmbx_dhcp = (ComboBox)sender;
-            var ddchp_cmbx_selected_value = (ComboboxItem)cmbx_dhcp.SelectedItem;
+            var selectedDhcpItem = (ComboboxItem)cmbx_dhcp.SelectedItem;
 
             // Selecting value 1 disables every ENC866 text box on the panel, not only particular
             // ones. Any other value enables them.
-            var isDynamicDHCP = ddchp_cmbx_selected_value.ToInt() == 1;
+            var isDynamicDHCP = selectedDhcpItem.ToInt() == 1;
 
             foreach (var control in paramsControl)
             {
@@ -1231,13 +1231,13 @@ namespace FenteDor
             }
         }
 
-        private ParamItem[] GetDefaultValues(Command.Command GetCommand, ParamItem[] prams)
+        private ParamItem[] GetDefaultValues(Command.Command getCommand, ParamItem[] prams)
         {
             var res = new List<ParamItem>();
 
             ResultTextBox.Text = "Чтение настроек...";
 
-            var answ = SerialPortSendCommand(new CommandGenerator().GetCommand((byte)GetCommand));
+            var answ = SerialPortSendCommand(new CommandGenerator().GetCommand((byte)getCommand));
 
             int len = (int)UINT32.GetIntBE(answ.Skip(2).Take(2).ToArray()); //2 - длина
 
@@ -1268,14 +1268,14 @@ namespace FenteDor
                             // current device value shows as preselected. If that byte is not a key
                             // in Default, the indexer throws and the caller shows the message box.
                             case Param.Param.BYTE:
-                                var bt_chsd = TagData[0];
+                                var deviceKey = TagData[0];
 
                                 var newDict = new Dictionary<int, string>();
-                                newDict.Add(bt_chsd, prm.Default[bt_chsd]);
+                                newDict.Add(deviceKey, prm.Default[deviceKey]);
 
                                 foreach (var item in prm.Default)
                                 {
-                                    if (item.Key != bt_chsd)
+                                    if (item.Key != deviceKey)
                                     {
                                         newDict.Add(item.Key, item.Value);
                                     }
@@ -1381,38 +1381,38 @@ namespace FenteDor
                 var agent_control = GetControlByTLVCode(1057);
                 if (agent_control != null)
                 {
-                    var prms = (CheckedListBox)agent_control;
-                    var d_ch = cache.Agent;
+                    var checkedList = (CheckedListBox)agent_control;
+                    var cachedMask = cache.Agent;
 
-                    for (var i = 0; i < prms.Items.Count; i++)
+                    for (var i = 0; i < checkedList.Items.Count; i++)
                     {
-                        var currChbx = (KeyValuePair<int, string>)prms.Items[i];
+                        var currentItem = (KeyValuePair<int, string>)checkedList.Items[i];
 
                         // An item is checked when all bits of its key are set in the cached mask.
                         // Example: key 4 with mask 5 is checked, key 2 is not. A key of 0 would
                         // always be checked.
-                        if ((currChbx.Key & d_ch) == currChbx.Key)
+                        if ((currentItem.Key & cachedMask) == currentItem.Key)
                         {
-                            prms.SetItemChecked(i, true);
+                            checkedList.SetItemChecked(i, true);
                         }
                     }
                 }
             }
 
             {
-                var wfw_control = GetControlByTLVCode(9999);
-                if (wfw_control != null)
+                var workModeControl = GetControlByTLVCode(9999);
+                if (workModeControl != null)
                 {
-                    var prms = (CheckedListBox)wfw_control;
-                    var d_ch = cache.WorkMode;
+                    var checkedList = (CheckedListBox)workModeControl;
+                    var cachedMask = cache.WorkMode;
 
-                    for (var i = 0; i < prms.Items.Count; i++)
+                    for (var i = 0; i < checkedList.Items.Count; i++)
                     {
-                        var currChbx = (KeyValuePair<int, string>)prms.Items[i];
+                        var currentItem = (KeyValuePair<int, string>)checkedList.Items[i];
 
-                        if ((currChbx.Key & d_ch) == currChbx.Key)
+                        if ((currentItem.Key & cachedMask) == currentItem.Key)
                         {
-                            prms.SetItemChecked(i, true);
+                            checkedList.SetItemChecked(i, true);
                         }
                     }
                 }
@@ -1449,16 +1449,16 @@ namespace FenteDor
                 if (tax_control != null &&
                     tax_control.Control != null)
                 {
-                    var prms = (CheckedListBox)tax_control.Control;
-                    var d_ch = cache.TaxMode;
+                    var checkedList = (CheckedListBox)tax_control.Control;
+                    var cachedMask = cache.TaxMode;
 
-                    for (var i = 0; i < prms.Items.Count; i++)
+                    for (var i = 0; i < checkedList.Items.Count; i++)
                     {
-                        var currChbx = (KeyValuePair<int, string>)prms.Items[i];
+                        var currentItem = (KeyValuePair<int, string>)checkedList.Items[i];
 
-                        if ((currChbx.Key & d_ch) == currChbx.Key)
+                        if ((currentItem.Key & cachedMask) == currentItem.Key)
                         {
-                            prms.SetItemChecked(i, true);
+                            checkedList.SetItemChecked(i, true);
                         }
                     }
                 }
@@ -1473,25 +1473,25 @@ namespace FenteDor
         {
             try
             {
-                var regWFWControl = paramsControl.LastOrDefault(p => p.TLVCode == 9999);
+                var regWorkModeControl = paramsControl.LastOrDefault(p => p.TLVCode == 9999);
                 // A missing control counts as a failed check, and execution is blocked with the
                 // work-mode message.
-                if (regWFWControl == null)
+                if (regWorkModeControl == null)
                 {
                     return false;
                 }
-                var wfw = (CheckedListBox)regWFWControl.Control;
-                var wfw_val = 0;
+                var workModeList = (CheckedListBox)regWorkModeControl.Control;
+                var workModeMask = 0;
 
                 // Checked keys are added together into one mask, so the keys are expected to be
                 // distinct bits. Duplicate bits would carry into higher ones.
-                foreach (KeyValuePair<int, string> itemChecked in wfw.CheckedItems)
+                foreach (KeyValuePair<int, string> itemChecked in workModeList.CheckedItems)
                 {
-                    wfw_val += itemChecked.Key;
+                    workModeMask += itemChecked.Key;
                 }
 
                 //если автономный режим
-                if ((wfw_val & 3) == 3)
+                if ((workModeMask & 3) == 3)
                 {
                     //и шифрование - вернём фолс (нельзя применять оба значения)
                     return false;
@@ -1574,7 +1574,7 @@ namespace FenteDor
             List<byte> result = new List<byte>();
             // Length positions are worked out anew on each call: a text field before an STLV
             // may have changed its length since the last one.
-            stlvList.ForEach(x => x.FirstLentByte = null);
+            stlvList.ForEach(x => x.FirstLengthByte = null);
 
             foreach (var control in paramsControl)
             {
@@ -1593,9 +1593,9 @@ namespace FenteDor
                             // that position just below.
                             for (int i = 0; i < stlvList.Count; i++)
                             {
-                                if (stlvList[i].FirstLentByte == null)
+                                if (stlvList[i].FirstLengthByte == null)
                                 {
-                                    stlvList[i].FirstLentByte = result.Count() + 2;
+                                    stlvList[i].FirstLengthByte = result.Count() + 2;
                                     break;
                                 }
                             }
@@ -1702,10 +1702,10 @@ namespace FenteDor
                 // STLV holding one tagged ASCII12 child ends with length 12 + 4 = 16. If that STLV
                 // sits inside another, the outer one also grows by 4 for the inner header and by
                 // 16 for the child, giving 20.
-                var stlvPrm = control.ParentStlvID;
-                while (stlvPrm != null)
+                var parentStlvID = control.ParentStlvID;
+                while (parentStlvID != null)
                 {
-                    var stlv = stlvList.First(x => x.ParamID == stlvPrm);
+                    var stlv = stlvList.First(x => x.ParamID == parentStlvID);
                     if (stlv == null)
                         break;
 
@@ -1713,7 +1713,7 @@ namespace FenteDor
                     // written back as two bytes with UINT16.GetBytes. The same two positions must
                     // be used for reading and writing, or the header gets corrupted.
                     var current = result.ToArray();
-                    var bts = new byte[] { current[stlv.FirstLentByte.Value], current[stlv.FirstLentByte.Value + 1] };
+                    var bts = new byte[] { current[stlv.FirstLengthByte.Value], current[stlv.FirstLengthByte.Value + 1] };
                     var old_val = (int)UINT32.GetInt(bts);
 
                     var new_val = old_val + bytes.Count;
@@ -1722,11 +1722,11 @@ namespace FenteDor
                         new_val += 4;
 
                     bts = UINT16.GetBytes(new_val);
-                    current[stlv.FirstLentByte.Value] = bts[0];
-                    current[stlv.FirstLentByte.Value + 1] = bts[1];
+                    current[stlv.FirstLengthByte.Value] = bts[0];
+                    current[stlv.FirstLengthByte.Value + 1] = bts[1];
 
                     result = current.ToList();
-                    stlvPrm = stlv.ParentID;
+                    parentStlvID = stlv.ParentID;
                 }
 
             }
@@ -1875,7 +1875,7 @@ namespace FenteDor
                     // + 2 bytes follow: the payload and the 2 trailing bytes.
                     var len = (int)UINT32.GetIntBE(buffer.Skip(2).Take(2).ToArray()); //2 - длина
 
-                    int readed = 0;
+                    int readCount = 0;
 
                     DateTime begin = DateTime.Now;
 
@@ -1883,9 +1883,9 @@ namespace FenteDor
                     // inside it can still block for up to ReadTimeout.
                     while (true)
                     {
-                        readed += sp.Read(buffer, 4 + readed, len - readed + 2);
+                        readCount += sp.Read(buffer, 4 + readCount, len - readCount + 2);
 
-                        if (readed >= len + 2)
+                        if (readCount >= len + 2)
                         {
                             break;
                         }
@@ -1897,7 +1897,7 @@ namespace FenteDor
                         }
                     }
 
-                    if (readed != len + 2)
+                    if (readCount != len + 2)
                     {
                         throw new TimeoutException("Данные не переданы.");
                     }
@@ -1966,12 +1966,5 @@ namespace FenteDor
             }
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
-        {
-            using (var form = new TerminalFAUtility.CompareForm())
-            {
-                form.ShowDialog();
-            }
-        }
     }
 }

@@ -6,13 +6,13 @@ namespace FenteDor
         /// <summary>
         /// Both nullable values need a HasValue check before use.
         /// </summary>
-        public int? FirstLentByte { get; set; }
+        public int? FirstLengthByte { get; set; }
         public int? ParentID { get; set; }
 
-        public STLV(int paramID, int? firstLentByte, int? parentID)
+        public STLV(int paramID, int? firstLengthByte, int? parentID)
         {
             ParamID = paramID;
-            FirstLentByte = firstLentByte;
+            FirstLengthByte = firstLengthByte;
             ParentID = parentID;
         }
     }
