@@ -131,13 +131,12 @@ namespace FenteDor
                         }
                     case Command.Command.GET_FIRMWARE_V2:
                         {
-                            ResultTextBox.Text += $"\r\n > Версия конфигурации: {ASCII.GetString(data).ToString()}";
+                            ResultTextBox.Text += $"\r\n > Версия конфигурации: {ASCII.GetString(data)}";
                             break;
                         }
                     case Command.Command.GET_MODEL:
                         {
                             ResultTextBox.Text += $"\r\n > Модель ККТ: Терминал-ФА";
-                            var res = ASCII.GetString(data);
                             break;
                         }
                     case Command.Command.GET_STORAGE_SERIAL:
@@ -341,7 +340,7 @@ namespace FenteDor
                         }
                     case Command.Command.GET_FISCAL_PARAMETER:
                         {
-                            ResultTextBox.Text += $"\r\n > TLV параметра: {BYTES.GetString(data).ToString()}";
+                            ResultTextBox.Text += $"\r\n > TLV параметра: {BYTES.GetString(data)}";
                             break;
                         }
                     case Command.Command.GET_FISCAL_DOCUMENT_TLV:
@@ -1103,7 +1102,7 @@ namespace FenteDor
                 // its own user type.
                 if (currentUser == grp.User || grp.User == UserType.ALL)
                 {
-                    var tv_grp = new TreeNode($"{grp.Name}");
+                    var tv_grp = new TreeNode(grp.Name);
                     tv_grp.ImageIndex = 1;
 
                     foreach (var cmd in CommandList.FromGroup(grp.ID))
@@ -1233,8 +1232,6 @@ namespace FenteDor
 
         private ParamItem[] GetDefaultValues(Command.Command getCommand, ParamItem[] prams)
         {
-            var res = new List<ParamItem>();
-
             ResultTextBox.Text = "Чтение настроек...";
 
             var answ = SerialPortSendCommand(new CommandGenerator().GetCommand((byte)getCommand));
@@ -1260,7 +1257,6 @@ namespace FenteDor
                             case Param.Param.ASCII20:
                             case Param.Param.ENC866:
                                 prm.Default = new Dictionary<int, string>() { { 0, ASCII.GetString(TagData) } };
-                                res.Add(prm);
                                 break;
 
                             // The byte read from the device is moved to the front of the
@@ -1282,26 +1278,21 @@ namespace FenteDor
                                 }
 
                                 prm.Default = newDict;
-                                res.Add(prm);
                                 break;
 
                             case Param.Param.DATETIME:
                                 prm.Default = new Dictionary<int, string>() { { 0, FenteDor.Type.DATETIME.GetDateTime(TagData).ToString() } };
-                                res.Add(prm);
                                 break;
                             case Param.Param.UNIXTIME:
                                 prm.Default = new Dictionary<int, string>() { { 0, FenteDor.Type.UNIXTIME.GetDate(TagData).ToString() } };
-                                res.Add(prm);
                                 break;
                             case Param.Param.UINT16:
                             case Param.Param.UINT32:
                             case Param.Param.UINT40:
                                 prm.Default = new Dictionary<int, string>() { { 0, UINT32.GetInt(TagData).ToString() } };
-                                res.Add(prm);
                                 break;
                             default:
                                 prm.Default = new Dictionary<int, string>() { { 0, ASCII.GetString(TagData) } };
-                                res.Add(prm);
                                 break;
                         }
                     }
@@ -1433,7 +1424,7 @@ namespace FenteDor
                 inn_control.Control != null)
             {
                 ((TextBox)inn_control.Control).Text = cache.OrgINN;
-                ((TextBox)inn_control.Control).Enabled = false;
+                inn_control.Control.Enabled = false;
             }
 
             var rnm_control = paramsControl.LastOrDefault(p => p.Param == Param.Param.ASCII20);
@@ -1441,7 +1432,7 @@ namespace FenteDor
                 rnm_control.Control != null)
             {
                 ((TextBox)rnm_control.Control).Text = cache.RNM;
-                ((TextBox)rnm_control.Control).Enabled = false;
+                rnm_control.Control.Enabled = false;
             }
 
             {
@@ -1672,8 +1663,7 @@ namespace FenteDor
                         break;
 
                     case Param.Param.ENC866:
-                        var buffer = ENC866.GetBytes((((TextBox)control.Control).Text));
-                        bytes.AddRange(buffer);
+                        bytes.AddRange(ENC866.GetBytes(((TextBox)control.Control).Text));
                         break;
 
                     case Param.Param.DATETIME:
@@ -1806,9 +1796,7 @@ namespace FenteDor
                     // sending throws.
                     WriteProtocol(request);
 
-                    byte[] responseBytes = null;
-
-                    responseBytes = SerialPortSendCommand(request);
+                    byte[] responseBytes = SerialPortSendCommand(request);
 
                     if (responseBytes != null)
                     {

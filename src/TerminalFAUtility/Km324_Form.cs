@@ -78,7 +78,7 @@ namespace TerminalFAUtility
                     }                    
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 MessageBox.Show("Ошибка чтения-записи SerialPort", "Print", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }            
@@ -149,7 +149,7 @@ namespace TerminalFAUtility
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 MessageBox.Show("Ошибка чтения-записи SerialPort", "Print", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }         

@@ -80,8 +80,8 @@ namespace FenteDor.CRC
                 byte[] lenBytes = response.Skip(2).Take(2).ToArray();
 
                 // 2) проверка длины
-                int valueLength = ((int)lenBytes[0]) << 8;
-                valueLength |= (int)lenBytes[1];
+                int valueLength = lenBytes[0] << 8;
+                valueLength |= lenBytes[1];
 
                 // 3) CRC
                 if (valueLength != (response.Length - 6))
@@ -92,9 +92,9 @@ namespace FenteDor.CRC
                 // The CRC covers the length field and the payload, excluding the start bytes and
                 // the CRC itself. For example, a 10-byte frame has length 4, and the CRC is
                 // computed over bytes 2..7.
-                byte[] receivedCRC = response.Skip(2).Take(response.Length - 4).ToArray();
+                byte[] crcData = response.Skip(2).Take(response.Length - 4).ToArray();
 
-                byte[] computedCRC = CommandCRC.ComputeCheckSumBytes(receivedCRC);
+                byte[] computedCRC = CommandCRC.ComputeCheckSumBytes(crcData);
 
                 // 4) Проверка CRC
                 if (computedCRC[0] != response[response.Length - 2] ||

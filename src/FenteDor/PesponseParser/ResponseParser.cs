@@ -26,8 +26,8 @@ namespace FenteDor.PesponseParser
                 byte[] lenBytes = response.Skip(2).Take(2).ToArray();
 
                 // 2) проверка длины
-                int valueLength = ((int)lenBytes[0]) << 8;
-                valueLength |= (int)lenBytes[1];
+                int valueLength = lenBytes[0] << 8;
+                valueLength |= lenBytes[1];
 
                 // 3) CRC
                 if (valueLength != (response.Length - 6))
@@ -35,9 +35,9 @@ namespace FenteDor.PesponseParser
                     return false;
                 }
 
-                byte[] receivedCRC = response.Skip(2).Take(response.Length - 4).ToArray();
+                byte[] crcData = response.Skip(2).Take(response.Length - 4).ToArray();
 
-                byte[] computedCRC = CommandCRC.ComputeCheckSumBytes(receivedCRC);
+                byte[] computedCRC = CommandCRC.ComputeCheckSumBytes(crcData);
 
                 // 4) Проверка CRC
                 if (computedCRC[0] != response[response.Length - 2] ||

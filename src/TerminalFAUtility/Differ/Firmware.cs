@@ -54,7 +54,7 @@ namespace TerminalFAUtility.Differ
         {
             // Searching the reversed list finds the nearest difference before startRow; -1 means
             // none.
-            FirmwareRow result = Enumerable.Reverse(this.RowsList).ToList().FirstOrDefault(item => item.Row < startRow && !item.EqualityFlag);
+            FirmwareRow result = Enumerable.Reverse(this.RowsList).FirstOrDefault(item => item.Row < startRow && !item.EqualityFlag);
             if (result == null)
             {
                 return -1;

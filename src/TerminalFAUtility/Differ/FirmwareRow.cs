@@ -26,9 +26,7 @@ namespace TerminalFAUtility.Differ
 
         public string GetItemString(int index)
         {
-            string result;
-            result = String.Format("{0:X2} ", data[index]);
-            return result;
+            return String.Format("{0:X2} ", data[index]);
         }
 
         public override string ToString()
