@@ -120,9 +120,9 @@ namespace TerminalFAUtility
 
                     // Sets the high bit over the code, e.g. 128 | 7 = 0x87 for 115200 and 128 | 3
                     // = 0x83 for 9600.
-                    var temp = (byte)(128 | rate_after.Code);
+                    var speedCode = (byte)(128 | rate_after.Code);
 
-                    byte[] request = new byte[] { 0x1d, 0x42, temp };
+                    byte[] request = new byte[] { 0x1d, 0x42, speedCode };
                     sp.Write(request, 0, request.Length);
                     Thread.Sleep(500);
 
@@ -134,13 +134,13 @@ namespace TerminalFAUtility
                     sp.Write(request, 0, request.Length);
                     Thread.Sleep(500);
 
-                    byte[] responce = new byte[16];
+                    byte[] response = new byte[16];
 
                     // A missing reply throws TimeoutException after 2000 ms and shows the error
                     // box; any byte other than 0x01 shows nothing.
-                    int read_count = sp.Read(responce, 0, 1);
+                    int read_count = sp.Read(response, 0, 1);
 
-                    if (read_count == 1 && responce[0] == 0x01)
+                    if (read_count == 1 && response[0] == 0x01)
                     {
                         // The current-speed list still holds the old value, so it must be set to
                         // the new speed before another check.

@@ -36,7 +36,7 @@ namespace TerminalFAUtility
         }
         Thread thread;
 
-        int f_size;
+        int firmwareSize;
 
         /// <summary>
         /// The size query runs synchronously on the UI thread before the form is shown. On success
@@ -52,9 +52,9 @@ namespace TerminalFAUtility
             {
                 // Buffer sized exactly to the reported firmware size. Blocks are copied into it
                 // back to back.
-                deviceData = new byte[f_size];
+                deviceData = new byte[firmwareSize];
                 UiElementsUtility.AddListBoxItem(listBox1, "> ОК");
-                UiElementsUtility.AddListBoxItem(listBox1, string.Format("> Размер прошивки: {0} байт", f_size));
+                UiElementsUtility.AddListBoxItem(listBox1, string.Format("> Размер прошивки: {0} байт", firmwareSize));
                 UiElementsUtility.AddListBoxItem(listBox1, "Загрузка...");
                 // One progress step per block.
                 progressBar1.Maximum = blockCount;
@@ -104,9 +104,9 @@ namespace TerminalFAUtility
             byte[] responseData = null;
             if (SendCommand(command, out responseData))
             {
-                f_size = (int)FenteDor.Type.UINT32.GetInt(responseData);
-                blockCount = f_size / 512;
-                if ((f_size % 512) > 0)
+                firmwareSize = (int)FenteDor.Type.UINT32.GetInt(responseData);
+                blockCount = firmwareSize / 512;
+                if ((firmwareSize % 512) > 0)
                 {
                     ++blockCount;
                 }
@@ -116,7 +116,7 @@ namespace TerminalFAUtility
                 errMessage = "Ошибка подключения к ККТ";
                 return false;
             }
-            if ((f_size % 8) != 0)
+            if ((firmwareSize % 8) != 0)
             {
                 errMessage = "Размер прошивки должен быть кратен 8 байт";
                 return false;
@@ -149,8 +149,8 @@ namespace TerminalFAUtility
                 }
                 UiElementsUtility.incProgressValue(progressBar1, 1);
                 // (i + 1) << 9 is (i + 1) * 512. It counts whole blocks, so the last value can
-                // exceed f_size (1024 / 1000).
-                UiElementsUtility.setLabeltext(label1, string.Format("{0} / {1} байт", (i + 1) << 9, f_size));
+                // exceed firmwareSize (1024 / 1000).
+                UiElementsUtility.setLabelText(label1, string.Format("{0} / {1} байт", (i + 1) << 9, firmwareSize));
             }
             if (!error)
                 UiElementsUtility.AddListBoxItem(listBox1, "Прошивка успешно загружена из ККТ");

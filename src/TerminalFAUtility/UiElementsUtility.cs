@@ -9,10 +9,10 @@ namespace TerminalFAUtility
     /// </summary>
     public static class UiElementsUtility
     {
-        static private ButtonSetEnableDelegate del = new ButtonSetEnableDelegate(buttonEnabled);
-        static private LabelSetTextDelegate del2 = new LabelSetTextDelegate(labelText);
-        static private ProgressBarSetPositionDelegate del3 = new ProgressBarSetPositionDelegate(progressPosition);
-        static private ListBoxAddItemDelegate del4 = new ListBoxAddItemDelegate(ListBoxAddItem);
+        static private ButtonSetEnableDelegate buttonEnabledDelegate = new ButtonSetEnableDelegate(buttonEnabled);
+        static private LabelSetTextDelegate labelTextDelegate = new LabelSetTextDelegate(labelText);
+        static private ProgressBarSetPositionDelegate progressPositionDelegate = new ProgressBarSetPositionDelegate(progressPosition);
+        static private ListBoxAddItemDelegate listBoxAddItemDelegate = new ListBoxAddItemDelegate(ListBoxAddItem);
         static private void buttonEnabled(Button btn, bool enabled)
         {
             btn.Enabled = enabled;
@@ -21,7 +21,7 @@ namespace TerminalFAUtility
         static public void setButtonEnabled(Button button, bool enabled)
         {
             if (button.InvokeRequired)
-                button.BeginInvoke(del, button, enabled);
+                button.BeginInvoke(buttonEnabledDelegate, button, enabled);
             else
                 buttonEnabled(button, enabled);
         }
@@ -31,10 +31,10 @@ namespace TerminalFAUtility
             label.Text = text;
         }
 
-        static public void setLabeltext(Label label, string text)
+        static public void setLabelText(Label label, string text)
         {
             if (label.InvokeRequired)
-                label.BeginInvoke(del2, label, text);
+                label.BeginInvoke(labelTextDelegate, label, text);
             else
                 labelText(label, text);
         }
@@ -51,7 +51,7 @@ namespace TerminalFAUtility
         static public void incProgressValue(ProgressBar progress, int value)
         {
             if (progress.InvokeRequired)
-                progress.BeginInvoke(del3, progress, value);
+                progress.BeginInvoke(progressPositionDelegate, progress, value);
             else
                 progressPosition(progress, value);
         }
@@ -66,7 +66,7 @@ namespace TerminalFAUtility
         static public void AddListBoxItem(ListBox listbox, string item)
         {
             if (listbox.InvokeRequired)
-                listbox.BeginInvoke(del4, listbox, item);
+                listbox.BeginInvoke(listBoxAddItemDelegate, listbox, item);
             else
                 ListBoxAddItem(listbox, item);
         }

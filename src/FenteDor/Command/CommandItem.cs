@@ -25,14 +25,14 @@ namespace FenteDor.Command
         /// Описывает отдельную команду протокола
         /// </summary>
         /// <param name="id">Id команды</param>
-        /// <param name="commantType">Тип команды</param>
+        /// <param name="commandType">Тип команды</param>
         /// <param name="cmdName">Наименование команды</param>
         /// <param name="group">Группа команды</param>
         /// <param name="prams">Параметры команды</param>
-        public CommandItem(int id, Command commantType, string cmdName, Group.Group group, ParamItem[] prams = null) 
+        public CommandItem(int id, Command commandType, string cmdName, Group.Group group, ParamItem[] prams = null) 
         {
             this.ID = id;
-            this.CmdType = commantType;
+            this.CmdType = commandType;
             this.Name = cmdName;
             this.Group = group;
             // Params stays null when the argument is omitted, not an empty array, so check for
@@ -48,8 +48,8 @@ namespace FenteDor.Command
     {
         public SettingsID SetID { get; private set; }
 
-        public CommandSettingsItem(int id, Command commantType, SettingsID setId, string cmdName, Group.Group group, ParamItem[] prams = null)
-            : base(id, commantType, cmdName, group, prams)
+        public CommandSettingsItem(int id, Command commandType, SettingsID setId, string cmdName, Group.Group group, ParamItem[] prams = null)
+            : base(id, commandType, cmdName, group, prams)
         {
             SetID = setId;
         }

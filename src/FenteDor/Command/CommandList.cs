@@ -52,18 +52,18 @@ namespace FenteDor.Command
                 new ParamItem(8, Param.Param.ENC866, "Наименование ОФД", "", 1046),
                 new ParamItem(9, Param.Param.ENC866, "Номер автомата", "", 1036),
                 new ParamItem(11, Param.Param.ENC866, "Электронный адрес(e-mail) отправителя чека", "", 1117),
-                new ParamItem(12, Param.Param.BYTEARRAY, "Признак платежного агента", StdParams.PaymentAgent2, 1057),
+                new ParamItem(12, Param.Param.BYTEARRAY, "Признак платежного агента", StdParams.PaymentAgentFlags, 1057),
                 new ParamItem(13, Param.Param.BYTEARRAY, "Режим работы", StdParams.WorkMode, 9999)            
             }),
             new CommandItem(12, Command.BEGIN_REPORT, "Сформировать отчет о регистрации", Group.Group.REGISTER, new ParamItem[]{
                 new ParamItem(2, Param.Param.ASCII12, "ИНН", ""),
                 new ParamItem(3, Param.Param.ASCII20, "Регистрационный номер ККТ", ""),
-                new ParamItem(4, Param.Param.BYTEARRAY, "Режим налогообложения", StdParams.Taxation2)
+                new ParamItem(4, Param.Param.BYTEARRAY, "Режим налогообложения", StdParams.TaxationFlags)
             }),
             new CommandItem(13, Command.BEGIN_REPORT, "Сформировать отчет о перерегистрации", Group.Group.REGISTER, new ParamItem[]{
                 new ParamItem(2, Param.Param.ASCII12, "ИНН", ""),
                 new ParamItem(3, Param.Param.ASCII20, "Регистрационный номер ККТ", ""),
-                new ParamItem(4, Param.Param.BYTEARRAY, "Режим налогообложения", StdParams.Taxation2),
+                new ParamItem(4, Param.Param.BYTEARRAY, "Режим налогообложения", StdParams.TaxationFlags),
                 new ParamItem(6, Param.Param.BYTE, "Причина перерегистрации", StdParams.ReRegistrationReason)
             }),
             new CommandItem(16, Command.CANCEL_DOCUMENT, "Отменить документ", Group.Group.REGISTER, null),
@@ -108,7 +108,7 @@ namespace FenteDor.Command
                 new ParamItem(9, Param.Param.ENC866, "Телефон поставщика", "80000000000", 1171)
             }),
             new CommandItem(26, Command.FILL_PAYMENT, "Передать данные оплаты", Group.Group.RECEIPT, new ParamItem[]{
-                new ParamItem(1, Param.Param.BYTE, "Режим налогообложения", StdParams.Taxation2, 1055),
+                new ParamItem(1, Param.Param.BYTE, "Режим налогообложения", StdParams.TaxationFlags, 1055),
                 new ParamItem(3, Param.Param.MONEY, "Наличными", 150, 1031),
                 new ParamItem(4, Param.Param.MONEY, "Электронными", 0, 1081),
                 new ParamItem(5, Param.Param.MONEY, "Предоплатой(зачетом аванса)", 0, 1215),
@@ -133,7 +133,7 @@ namespace FenteDor.Command
                     new ParamItem(5, Param.Param.UNIXTIME, "Дата док-та основания для коррекции", DateTime.Now, 1178),
                     new ParamItem(6, Param.Param.ENC866, "Номер док-та основания для коррекции(не более 32 симв)", "", 1179)
                 }),
-                new ParamItem(7, Param.Param.BYTE, "Применяемая система налогообложения", StdParams.Taxation2, 1055),
+                new ParamItem(7, Param.Param.BYTE, "Применяемая система налогообложения", StdParams.TaxationFlags, 1055),
                 new ParamItem(9, Param.Param.MONEY, "Сумма по чеку наличными", 100, 1031),
                 new ParamItem(10, Param.Param.MONEY, "Сумма по чеку электронными", 0, 1081),
                 new ParamItem(11, Param.Param.MONEY, "Предоплатой(зачетом аванса)", 0, 1215),

@@ -12,9 +12,9 @@ namespace FenteDor.Enums
         /// Returns the first Description attribute text, otherwise the member name; the value must
         /// be a single named member, since GetField finds no field for other values.
         /// </summary>
-        public static string GetTypeDescription(Enum type)
+        public static string GetTypeDescription(Enum value)
         {
-            FieldInfo enumInfo = type.GetType().GetField(type.ToString());
+            FieldInfo enumInfo = value.GetType().GetField(value.ToString());
             DescriptionAttribute[] enumAttributes = (DescriptionAttribute[])enumInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
             if (enumAttributes.Length > 0)
@@ -23,7 +23,7 @@ namespace FenteDor.Enums
             }
             else
             {
-                return type.ToString();
+                return value.ToString();
             }
         }
 

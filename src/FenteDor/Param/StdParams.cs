@@ -136,7 +136,7 @@ namespace FenteDor.Param
         /// Банковский платежный агент=1; Банковский платежный субагент=2; Платежный агент = 4; Платежный субагент = 8; Поверенный = 16 (0x10);
         /// Комиссионер = 32 (0x20); Агент = 64 (0x40);
         /// </summary>
-        public static readonly Dictionary<int, string> PaymentAgent2 = new Dictionary<int, string> { 
+        public static readonly Dictionary<int, string> PaymentAgentFlags = new Dictionary<int, string> { 
                                                                                             { 1, "Банковский платежный агент" },
                                                                                             { 2, "Банковский платежный субагент" },
                                                                                             { 4, "Платежный агент" },
@@ -153,7 +153,7 @@ namespace FenteDor.Param
         ///5 – Комиссионер;
         ///6 – Агент             
         /// </summary>
-        public static readonly Dictionary<int, string> PaymentAgent3 = new Dictionary<int, string> { 
+        public static readonly Dictionary<int, string> PaymentAgentBits = new Dictionary<int, string> { 
                                                                                                 { 0, "Банковский платежный агент" },
                                                                                                 { 1, "Банковский платежный субагент" },
                                                                                                 { 2, "Платежный агент" },
@@ -205,7 +205,7 @@ namespace FenteDor.Param
         /// <summary>
         /// Типы режимов налогообложения. Документация 2.0.2
         /// </summary>
-        public static readonly Dictionary<int, string> Taxation = new Dictionary<int, string>
+        public static readonly Dictionary<int, string> TaxationBits = new Dictionary<int, string>
                                                                   {
                                                                         { 0, "Общая" },
                                                                         { 1, "Упрощенная доход" },
@@ -217,7 +217,7 @@ namespace FenteDor.Param
         /// <summary>
         /// Типы режимов налогообложения. Документация 2.4.5
         /// </summary>
-        public static readonly Dictionary<int, string> Taxation2 = new Dictionary<int, string>
+        public static readonly Dictionary<int, string> TaxationFlags = new Dictionary<int, string>
                                                                   {
                                                                         { 1, "Общая" },
                                                                         { 2, "Упрощенная доход" },
@@ -296,8 +296,8 @@ namespace FenteDor.Param
 
         /// <summary>
         /// Printer models offered on the form, keyed by a code from 0 to 7. Code 0 asks for
-        /// automatic detection instead of a fixed model. Unlike Fonts, WorkMode, PaymentAgent2 or
-        /// Taxation2, whose keys are single bits that can be combined, these codes are plain
+        /// automatic detection instead of a fixed model. Unlike Fonts, WorkMode, PaymentAgentFlags
+        /// or TaxationFlags, whose keys are single bits that can be combined, these codes are plain
         /// sequential values and only one applies at a time. A selection yields the key, and the
         /// text is only for display. Renaming an entry therefore leaves the selected code
         /// unchanged, while renumbering changes what a saved or sent selection means. The field is

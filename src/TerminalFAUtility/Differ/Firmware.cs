@@ -31,12 +31,12 @@ namespace TerminalFAUtility.Differ
             // Integer division drops a trailing partial row: a 100-byte image gives 6 rows, and
             // its last 4 bytes are never compared.
             int count = data.Length / RowSize;
-            for (int rows = 0; rows < count; rows++)
+            for (int row = 0; row < count; row++)
             {
                 // The shared buffer is overwritten each pass; this is correct only because
                 // FirmwareRow copies it.
-                Array.Copy(data, rows * RowSize, rowData, 0, RowSize);
-                this.RowsList.Add(new FirmwareRow(rows, rowData));
+                Array.Copy(data, row * RowSize, rowData, 0, RowSize);
+                this.RowsList.Add(new FirmwareRow(row, rowData));
             }
         }
         public int getNextDifferenceRow(int startRow)
