@@ -9,7 +9,7 @@ using Xunit;
 namespace TerminalFAUtility.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on: request data built from the panel, the input checks and the
+    /// The rules the commands rest on: request data built from the panel, the input checks and the
     /// decoding of answers.
     /// </summary>
     public class MainFormRulesTests

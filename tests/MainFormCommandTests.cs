@@ -5,9 +5,9 @@ using Xunit;
 namespace TerminalFAUtility.Tests
 {
     /// <summary>
-    /// One test a job of the main window, run against the stand-in cash register.
+    /// The main window's commands as the operator runs them, against the stand-in cash register.
     /// </summary>
-    public class MainFormJobTests
+    public class MainFormCommandTests
     {
         const string Inn = "7700000001";
         const string Rnm = "0000000001012345";
