@@ -67,8 +67,8 @@ namespace FenteDor.AutonomReport
         /// </summary>
         public bool GetFiscalParams()
         {
-            byte[] cmdGetRnm = new CommandGenerator().GetCommand(10, new byte[0]);
-            byte[] cmdGetFNSerial = new CommandGenerator().GetCommand(5, new byte[0]);
+            byte[] cmdGetRnm = new CommandGenerator().GetCommand((byte)Command.Command.GET_CURRENY_REGISTRATION_PARAMS, new byte[0]);
+            byte[] cmdGetFNSerial = new CommandGenerator().GetCommand((byte)Command.Command.GET_STORAGE_SERIAL, new byte[0]);
 
             byte[] responseData;
             byte ec;
@@ -341,8 +341,8 @@ namespace FenteDor.AutonomReport
 
                     if (response.ResponseIsValid())
                     {
-                        byte responceStatus = response[4];
-                        if (responceStatus != 0)
+                        byte responseStatus = response[4];
+                        if (responseStatus != 0)
                         {
                             errorCode = response[5];
                         }
