@@ -20,10 +20,10 @@ namespace FenteDor.Type
             return UINT64.GetBytesLE((UInt64)hundredths);
         }
 
-        public static byte[] GetBytes5(decimal inFloat)
+        public static byte[] GetBytes5(decimal money)
         {
             // Cast truncates below hundredths before packing into a five-byte field.
-            UInt64 hundredths = (UInt64)(inFloat * 100);
+            UInt64 hundredths = (UInt64)(money * 100);
 
             return UINT32.GetBytes5(hundredths).ToArray();
         }
